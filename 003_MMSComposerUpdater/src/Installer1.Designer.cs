@@ -1,0 +1,201 @@
+namespace MMSComposerUpdater
+{
+    using System;
+    using System.Collections;
+    using System.ComponentModel;
+    using System.Configuration.Install;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Reflection;
+    using System.Security.Permissions;
+    using Microsoft.Win32;
+    using System.Windows.Forms;
+
+    [RunInstallerAttribute(true)]
+    public class Installer1 : System.Configuration.Install.Installer
+    {
+        private static TextWriter fs;
+        private static string workDirectoryPath;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        #region Component Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+        }
+
+        #endregion
+
+        private System.ComponentModel.IContainer components = null;
+
+        public Installer1()
+        {
+            InitializeComponent();
+           workDirectoryPath= Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).CodeBase).Substring(6);
+        }
+
+        [SecurityPermission(SecurityAction.Demand)]
+        public override void Install(IDictionary stateSaver)
+        {
+            base.Install(stateSaver);
+        }
+
+
+        [SecurityPermission(SecurityAction.Demand)]
+        public override void Commit(IDictionary savedState)
+        {
+            base.Commit(savedState);
+            fs = File.CreateText(Path.Combine(workDirectoryPath, "installer.log"));
+           
+            InstallDB();
+            UpdateMMSComposer();
+            fs.Close();
+        }
+
+
+        [SecurityPermission(SecurityAction.Demand)]
+        public override void Rollback(IDictionary savedState)
+        {
+            base.Rollback(savedState);
+        }
+
+        [SecurityPermission(SecurityAction.Demand)]
+        public override void Uninstall(IDictionary savedState)
+        {
+            base.Uninstall(savedState);
+        }
+
+        public static void InstallDB()
+        {
+            if (File.Exists(Path.Combine(workDirectoryPath, "Install\\Store.sdf")))
+            {
+                fs.WriteLine("Copying new DB...");
+                // the data folder, if not exists, will be created.
+                Directory.CreateDirectory(Path.Combine(workDirectoryPath, "Data"));
+
+                File.Copy(Path.Combine(workDirectoryPath, "Install\\Store.sdf"),
+                    Path.Combine(workDirectoryPath, "Data\\Store.sdf"), true);
+            }
+            else fs.WriteLine("install file not found. Working dir = {0}", workDirectoryPath);
+        }
+
+        private static void UpdateMMSComposer()
+        {
+            try
+            {
+                RegistryKey Key = Registry.CurrentUser.OpenSubKey(@"Software\ObveMex\MMSComposer");
+                string MMSComposerPath = "";
+                if (Key != null)
+                {
+                    object val = Key.GetValue("MMSComposerDllPath");
+                    if (val != null)
+                        MMSComposerPath = (string)val;
+                }
+
+                fs.WriteLine("Path = {0}", MMSComposerPath);
+                if (MMSComposerPath != "")
+                {
+                    fs.WriteLine("Working dir = {0}", workDirectoryPath);
+                    
+                    if (File.Exists(Path.Combine(MMSComposerPath, "MMSComposerGUI.dll")))
+                    {
+                        FileVersionInfo VersionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(MMSComposerPath, "MMSComposerGUI.dll"));
+                        fs.WriteLine("Current version MMScomposerGUI = {0}", VersionInfo.FileVersion);
+                        if (VersionInfo.FileMajorPart < 1 || (VersionInfo.FileMajorPart == 1 && VersionInfo.FileMinorPart < 8))
+                            while (!UpdateComposer(MMSComposerPath)) ;
+                        else
+                        {
+                           Registar_Dlls(Path.Combine(MMSComposerPath, "MMSComposerGUI.dll"));
+                            fs.WriteLine("Reregistered success!");
+                        }
+                    }
+                    else
+                    {
+                        while (!UpdateComposer(MMSComposerPath));
+                    }
+                }
+          
+                else
+                {
+
+                    string path = Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).CodeBase).Substring(6);
+                    fs.WriteLine(path);
+                    Registar_Dlls(Path.Combine(path, "MMSComposerGUI.dll"));
+                }
+            }
+            catch (Exception e)
+            {
+
+                fs.WriteLine(e.Message + Environment.NewLine + e.StackTrace);
+            }
+        }
+
+        private static bool UpdateComposer(string dll)
+        {
+            try
+            {
+                fs.WriteLine("Updating composer...");
+                File.Copy(Path.Combine(workDirectoryPath, "MMSComposer.dll"),
+                    Path.Combine(dll, "MMSComposer.dll"), true);
+
+                File.Copy(Path.Combine(workDirectoryPath, "MMSComposerGUI.dll"),
+                    Path.Combine(dll, "MMSComposerGUI.dll"), true);
+
+                File.Copy(Path.Combine(workDirectoryPath, "ar-mmscgui.sml"),
+                    Path.Combine(dll, "ar-mmscgui.sml"), true);
+
+                File.Copy(Path.Combine(workDirectoryPath, "en-mmscgui.sml"),
+                    Path.Combine(dll, "en-mmscgui.sml"), true);
+
+                File.Copy(Path.Combine(workDirectoryPath, "fr-mmscgui.sml"),
+                    Path.Combine(dll, "fr-mmscgui.sml"), true);
+
+                Registar_Dlls(Path.Combine(dll, "MMSComposerGUI.dll"));
+                
+                fs.WriteLine("Success!");
+               
+                return true;
+            }
+            catch (IOException exce)
+            {
+                fs.WriteLine(exce.ToString());
+                if (MessageBox.Show("MMS Composer is used by another process!", "Error", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                    return false;
+                return true;
+            }
+        }
+
+        public static void Registar_Dlls(string filePath)
+        {
+            try
+            {
+                string strArguments = "/s \"" + filePath + "\"";
+                Process proc = new Process();
+                proc.StartInfo.FileName = "regsvr32.exe";
+                proc.StartInfo.Arguments = strArguments;
+                proc.StartInfo.UseShellExecute = false;
+                proc.StartInfo.CreateNoWindow = true;
+                proc.StartInfo.RedirectStandardOutput = true;
+                proc.Start();
+                proc.WaitForExit();
+                proc.Close();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+    }
+}
