@@ -43,7 +43,7 @@ namespace MMSComposerUpdater
         public Installer1()
         {
             InitializeComponent();
-           workDirectoryPath= Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).CodeBase).Substring(6);
+           workDirectoryPath= Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).Location);
         }
 
         [SecurityPermission(SecurityAction.Demand)]
@@ -130,7 +130,7 @@ namespace MMSComposerUpdater
                 else
                 {
 
-                    string path = Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).CodeBase).Substring(6);
+                    string path = Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).Location);
                     fs.WriteLine(path);
                     Registar_Dlls(Path.Combine(path, "MMSComposerGUI.dll"));
                 }
