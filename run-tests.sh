@@ -1,5 +1,6 @@
 #!/bin/bash
-# Builds the solution and runs the tests under Mono and Xvfb; installs what is missing first.
+# Builds the solution, starts the CYSAVAN service stand-in and runs the tests under Mono and
+# Xvfb; installs what is missing first.
 set -e
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
@@ -8,4 +9,14 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
 fi
 export MONO_IOMAP=all
 dotnet build OutlookMM.sln
+
+service=stubs/CysavanService
+rm -f $service/App_Data/data.xml $service/App_Data/sent.log
+mono $service/bin/CysavanService.exe 8089 &
+pid=$!
+trap 'kill $pid' EXIT
+for i in $(seq 60); do
+    (exec 3<>/dev/tcp/127.0.0.1/8089) 2>/dev/null && break
+    sleep 1
+done
 xvfb-run -a dotnet test OutlookMM.sln --no-build
