@@ -8,7 +8,7 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb
 fi
 export MONO_IOMAP=all
-dotnet build OutlookMM.sln
+dotnet build OutlookMM.slnx
 
 service=stubs/CysavanService
 rm -f $service/App_Data/data.xml $service/App_Data/sent.log
@@ -19,4 +19,4 @@ for i in $(seq 60); do
     (exec 3<>/dev/tcp/127.0.0.1/8089) 2>/dev/null && break
     sleep 1
 done
-xvfb-run -a dotnet test OutlookMM.sln --no-build
+xvfb-run -a dotnet test OutlookMM.slnx --no-build
