@@ -1,0 +1,25 @@
+// The start, standing in for Outlook with the add-in registered: makes the Outlook stand-in with
+// its seed data, loads OutlookMM.AddinModule (from the path given, else 005's build output)
+// through the Add-in Express stand-in, shows the explorer and runs.
+using System;
+using System.IO;
+using System.Reflection;
+using AddinExpress.MSO;
+using Microsoft.Office.Interop.Outlook;
+
+namespace OutlookHost
+{
+    public static class Program
+    {
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            string addin = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "..", "..", "..", "..", "..", "005_OutlookMM", "bin", "Debug", "net48", "OutlookMM.dll");
+            var outlook = new ApplicationClass();
+            ADXLoader.Guard(() => ADXLoader.Load(outlook, Assembly.LoadFrom(addin).GetType("OutlookMM.AddinModule", true)));
+            System.Windows.Forms.Application.Run(outlook.ActiveExplorer());
+            outlook.Exit();
+        }
+    }
+}
