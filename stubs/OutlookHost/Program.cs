@@ -16,6 +16,13 @@ namespace OutlookHost
         {
             string addin = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 "..", "..", "..", "..", "..", "005_OutlookMM", "bin", "Debug", "net48", "OutlookMM.dll");
+            // Like Office, the host finds the add-in's own assemblies in the add-in's folder.
+            string folder = Path.GetDirectoryName(Path.GetFullPath(addin));
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             var outlook = new ApplicationClass();
             ADXLoader.Guard(() => ADXLoader.Load(outlook, Assembly.LoadFrom(addin).GetType("OutlookMM.AddinModule", true)));
             System.Windows.Forms.Application.Run(outlook.ActiveExplorer());

@@ -8,11 +8,11 @@ namespace OutlookMM.Branding
     {
         static BrandingManager()
         {
-            currentDir = Path.GetDirectoryName(Assembly.GetAssembly(typeof(BrandingManager)).CodeBase).Substring(6);
+            currentDir = Path.GetDirectoryName(Assembly.GetAssembly(typeof(BrandingManager)).Location);
         }
 
-        private const string pathToLogo = @"Branding\logo.jpg";
-        private const string pathToIcon = @"Branding\icon.png";
+        private const string pathToLogo = "Branding/logo.jpg";
+        private const string pathToIcon = "Branding/icon.png";
         static string currentDir;
 
 

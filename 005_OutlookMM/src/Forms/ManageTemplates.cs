@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using OutlookMM.Localization;
-using OutlookMM.UserData.Default;
 using OutlookMM.UserData.Templates;
 
 namespace OutlookMM.Forms

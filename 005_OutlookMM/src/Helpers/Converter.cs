@@ -11,7 +11,6 @@ using AddinExpress.MSO;
 using Microsoft.Office.Interop.Outlook;
 using OutlookMessageWrapper;
 using OutlookMM.Accounts;
-using OutlookMM.Controls;
 using OutlookMM.Localization;
 using OutlookMM.Log;
 using OutlookMM.UserData.Notifications;

@@ -239,9 +239,8 @@ namespace OutlookMM.MMSComposer
 
         public int Open()
         {
-            // CodeBase is a URI; Substring(6) drops the scheme prefix that GetDirectoryName leaves
-            // at the front.
-            Logger.TraceInformation("Path to MMS Composer: " + Path.GetDirectoryName(Assembly.GetAssembly(typeof(MMSComposerClass)).CodeBase).Substring(6));
+            // The assembly's Location is a plain file path, so its folder is the composer's folder.
+            Logger.TraceInformation("Path to MMS Composer: " + Path.GetDirectoryName(Assembly.GetAssembly(typeof(MMSComposerClass)).Location));
             MMSComposerClass composer = new MMSComposerClass();
 
             composer.BitmapPreviewHeightInPixel = 640;
@@ -253,7 +252,7 @@ namespace OutlookMM.MMSComposer
             if (!String.IsNullOrEmpty(pathToMMSComposerGUIDLL) && File.Exists(Path.Combine(pathToMMSComposerGUIDLL, "MMSComposer.dll")))
                 composer.PathToMMSComposerLib = pathToMMSComposerGUIDLL;
             else
-                composer.PathToMMSComposerLib = Path.GetDirectoryName(Assembly.GetAssembly(typeof(MMSComposer)).CodeBase).Substring(6);
+                composer.PathToMMSComposerLib = Path.GetDirectoryName(Assembly.GetAssembly(typeof(MMSComposer)).Location);
 
             composer.PathToSavePreviewBitmapImageFile = _SavePreviewBitmapImageFile;
 

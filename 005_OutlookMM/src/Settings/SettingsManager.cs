@@ -1,9 +1,7 @@
-using Nini.Config;
 using OutlookMM.Data;
 using OutlookMM.Log;
 using OutlookMM.MMSComposer;
 using OutlookMM.ServiceClient;
-using OutlookMM.Translator;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
