@@ -8,6 +8,8 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb
 fi
 export MONO_IOMAP=all
+# The add-in keeps its user data under ApplicationData ($XDG_CONFIG_HOME on Mono): a fresh folder per run.
+export XDG_CONFIG_HOME=$(mktemp -d)
 dotnet build OutlookMM.slnx
 
 service=stubs/CysavanService

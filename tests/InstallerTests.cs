@@ -1,7 +1,8 @@
 using System;
 using System.Collections;
+using System.Configuration.Install;
 using System.IO;
-using MMSComposerUpdater;
+using System.Reflection;
 using Xunit;
 
 namespace OutlookMM.Tests
@@ -11,30 +12,26 @@ namespace OutlookMM.Tests
         [Fact]
         public void CommitCopiesTheStoreWhenPresentAndLogsWhenAbsent()
         {
-            string dir = Path.GetDirectoryName(typeof(Installer1).Assembly.Location);
-            string install = Path.Combine(dir, "Install", "Store.sdf");
+            // A copy of the installer in its own folder: Commit works beside the dll.
+            string dir = Path.Combine(Path.GetTempPath(), "installer-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "003_MMSComposerUpdater", "bin", "Debug", "net48", "MMSComposerUpdater.dll");
+            File.Copy(built, Path.Combine(dir, "MMSComposerUpdater.dll"));
+            Type installer = Assembly.LoadFrom(Path.Combine(dir, "MMSComposerUpdater.dll")).GetType("MMSComposerUpdater.Installer1");
             string data = Path.Combine(dir, "Data", "Store.sdf");
-            string saved = File.Exists(install) ? File.ReadAllText(install) : null;
-            try
-            {
-                if (File.Exists(install)) File.Delete(install);
-                if (File.Exists(data)) File.Delete(data);
-                new Installer1().Commit(new Hashtable());
-                Assert.Contains("install file not found", File.ReadAllText(Path.Combine(dir, "installer.log")));
-                Assert.False(File.Exists(data));
 
-                Directory.CreateDirectory(Path.GetDirectoryName(install));
-                File.WriteAllText(install, "<store />");
-                new Installer1().Commit(new Hashtable());
-                string log = File.ReadAllText(Path.Combine(dir, "installer.log"));
-                Assert.Contains("Copying new DB...", log);
-                Assert.Contains("Path = ", log);
-                Assert.Equal("<store />", File.ReadAllText(data));
-            }
-            finally
-            {
-                if (saved != null) File.WriteAllText(install, saved);
-            }
+            ((Installer)Activator.CreateInstance(installer)).Commit(new Hashtable());
+            Assert.Contains("install file not found. Working dir = " + dir, File.ReadAllText(Path.Combine(dir, "installer.log")));
+            Assert.False(File.Exists(data));
+
+            Directory.CreateDirectory(Path.Combine(dir, "Install"));
+            File.WriteAllText(Path.Combine(dir, "Install", "Store.sdf"), "<store />");
+            ((Installer)Activator.CreateInstance(installer)).Commit(new Hashtable());
+            string log = File.ReadAllText(Path.Combine(dir, "installer.log"));
+            Assert.Contains("Copying new DB...", log);
+            Assert.Contains("Path = ", log);
+            Assert.Equal("<store />", File.ReadAllText(data));
+            Directory.Delete(dir, true);
         }
     }
 }

@@ -64,16 +64,18 @@ namespace OutlookMM.Accounts
                     if (UserSettings.Instance.KeepMeLogin)
                         DataManager.SaveAccountToDataSource(customerId.ToString(), userName, password);
                     Logger.TraceInformation("Logged in as {0} ({1})", userName, customerId);
-                    IsInLoginProcess = false;
                     if (Login != null)
                         Login(this, EventArgs.Empty);
                 }
                 catch (Exception e)
                 {
-                    IsInLoginProcess = false;
                     Logger.TraceEvent(TraceEventType.Error, 0, e.ToString());
                     if (LoginError != null)
                         LoginError(this, new ExceptionEventArgs(e));
+                }
+                finally
+                {
+                    IsInLoginProcess = false;
                 }
             });
         }
