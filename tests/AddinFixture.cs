@@ -72,7 +72,7 @@ namespace OutlookMM.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired).ToList())
                 {
                     timer.Stop();
                     texts.AppendLine(form.Text + ": " + string.Join(" ", All(form).Select(c => c.Text)) + " " + MessageText(form));
@@ -105,7 +105,7 @@ namespace OutlookMM.Tests
         public static string Box()
         {
             Form box = null;
-            WaitFor(() => (box = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible)) != null);
+            WaitFor(() => (box = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.InvokeRequired)) != null);
             string text = box.Text + ": " + MessageText(box);
             Close(box);
             WaitFor(() => !box.Visible || box.IsDisposed);

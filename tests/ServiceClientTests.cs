@@ -8,7 +8,11 @@ using Xunit;
 
 namespace OutlookMM.Tests
 {
-    /// <summary>Runs against the CYSAVAN service stand-in that run-tests.sh starts on this machine.</summary>
+    /// <summary>
+    /// Runs against the CYSAVAN service stand-in that run-tests.sh starts on this machine, one test
+    /// at a time with the add-in's tests, which use the same accounts.
+    /// </summary>
+    [Collection("Addin")]
     public class ServiceClientTests
     {
         public const string Url = "http://127.0.0.1:8089/MMService.asmx";

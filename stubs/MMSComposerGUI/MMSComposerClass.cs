@@ -57,33 +57,40 @@ namespace MMSComposerGUI
             return Write(picture, text);
         }
 
+        /// <summary>The path with the separators of this system (the add-in passes Windows' ones).</summary>
+        private static string Local(string path)
+        {
+            return path.Replace('\\', Path.DirectorySeparatorChar);
+        }
+
         private int Write(string picture, string text)
         {
-            Directory.CreateDirectory(PathToSaveContentAndSmil);
-            foreach (string old in Directory.GetFiles(PathToSaveContentAndSmil)) File.Delete(old);
+            string smilFolder = Local(PathToSaveContentAndSmil);
+            Directory.CreateDirectory(smilFolder);
+            foreach (string old in Directory.GetFiles(smilFolder)) File.Delete(old);
             var smil = new StringBuilder("<smil><head><layout><root-layout/><region id=\"Image\"/><region id=\"Text\"/></layout></head><body><par dur=\"5000ms\">");
             var mime = new StringBuilder("MIME-Version: 1.0\r\nContent-Type: multipart/related; boundary=\"mms-part\"; type=\"application/smil\"\r\n");
             string pictureName = null;
             if (picture.Length > 0)
             {
                 pictureName = Path.GetFileName(picture);
-                File.Copy(picture, Path.Combine(PathToSaveContentAndSmil, pictureName), true);
+                File.Copy(picture, Path.Combine(smilFolder, pictureName), true);
                 smil.Append("<img src=\"" + pictureName + "\" region=\"Image\"/>");
                 Part(mime, pictureName, "image/" + Path.GetExtension(picture).TrimStart('.').ToLower(), File.ReadAllBytes(picture));
             }
             if (text.Length > 0)
             {
-                File.WriteAllText(Path.Combine(PathToSaveContentAndSmil, "text.txt"), text);
+                File.WriteAllText(Path.Combine(smilFolder, "text.txt"), text);
                 smil.Append("<text src=\"text.txt\" region=\"Text\"/>");
                 Part(mime, "text.txt", "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
             }
             smil.Append("</par></body></smil>");
-            File.WriteAllText(Path.Combine(PathToSaveContentAndSmil, "mms.smil"), smil.ToString());
+            File.WriteAllText(Path.Combine(smilFolder, "mms.smil"), smil.ToString());
             Part(mime, "mms.smil", "application/smil", Encoding.UTF8.GetBytes(smil.ToString()));
             mime.Append("--mms-part--\r\n");
             Directory.CreateDirectory(Path.GetDirectoryName(PathToOutpuMimeFile));
             File.WriteAllText(PathToOutpuMimeFile, mime.ToString());
-            Preview(pictureName == null ? null : Path.Combine(PathToSaveContentAndSmil, pictureName), text);
+            Preview(pictureName == null ? null : Path.Combine(smilFolder, pictureName), text);
             new XDocument(new XElement("mms", new XElement("picture", picture), new XElement("text", text))).Save(PathToLastMmsFile);
             return (int)new FileInfo(PathToOutpuMimeFile).Length;
         }
@@ -99,7 +106,7 @@ namespace MMSComposerGUI
         {
             int height = BitmapPreviewHeightInPixel > 0 ? BitmapPreviewHeightInPixel : 640;
             int width = height * 3 / 4;
-            using (var bitmap = new Bitmap(width, height))
+            using (var bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.White);

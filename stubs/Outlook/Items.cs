@@ -180,8 +180,11 @@ namespace Microsoft.Office.Interop.Outlook
             Session.Forget(this);
         }
 
+        /// <summary>Saves the item into the destination folder (raising Write) and returns it.</summary>
         public object Move(MAPIFolder destination)
         {
+            bool cancel = false;
+            if (Write != null) Write(ref cancel);
             Parent.Items.Remove(this);
             Parent = destination;
             destination.Items.Insert(this);
