@@ -402,10 +402,13 @@ namespace OutlookMM.Forms
         /// caret at 4, prev is 2 and next is 4, so the selection starts at 3 with length 2, giving
         /// "cd".
         /// </summary>
+        private bool selectingEntry;
+
         private void tbTo_SelectionChanged(object sender, EventArgs e)
         {
-            // Does nothing when the caret is at the end or the text is empty.
-            if (tbTo.SelectionStart < tbTo.Text.Length && tbTo.Text != "")
+            // Does nothing when the caret is at the end or the text is empty. Mono raises
+            // SelectionChanged again for the selection set here, so that one is skipped.
+            if (!selectingEntry && tbTo.SelectionStart < tbTo.Text.Length && tbTo.Text != "")
             {
                 int indexOfPrev = 0, indexOfNext = tbTo.Text.Length - 1;
                 for (int i = tbTo.SelectionStart; i >= 0; i--)
@@ -429,8 +432,10 @@ namespace OutlookMM.Forms
                 // 0 means no ';' was found before the caret, so the selection starts at 0.
                 if (indexOfPrev == 0)
                     indexOfPrev = -1;
+                selectingEntry = true;
                 tbTo.SelectionStart = indexOfPrev + 1;
                 tbTo.SelectionLength = indexOfNext - indexOfPrev;
+                selectingEntry = false;
             }
         }
     }
