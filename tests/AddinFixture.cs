@@ -54,7 +54,14 @@ namespace OutlookMM.Tests
         /// <summary>A click on the button, shown or not.</summary>
         public static void Click(Control button)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            try
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
         }
 
         public static T Find<T>(Control form, string name) where T : Control
@@ -69,14 +76,23 @@ namespace OutlookMM.Tests
         public static string Modal(Action action, Action<Form> onModal = null)
         {
             var texts = new System.Text.StringBuilder();
+            Exception failure = null;
             var timer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired).ToList())
+                // The innermost modal window of this thread, the one whose loop is running.
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !f.InvokeRequired).Reverse().Take(1).ToList())
                 {
                     timer.Stop();
                     texts.AppendLine(form.Text + ": " + string.Join(" ", All(form).Select(c => c.Text)) + " " + MessageText(form));
-                    if (onModal != null) onModal(form);
+                    try
+                    {
+                        if (onModal != null) onModal(form);
+                    }
+                    catch (Exception error)
+                    {
+                        failure = failure ?? error;
+                    }
                     Close(form);
                     timer.Start();
                 }
@@ -91,6 +107,8 @@ namespace OutlookMM.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            if (failure != null)
+                throw new Exception("In a modal window: " + failure.Message, failure);
             return texts.ToString();
         }
 
