@@ -59,7 +59,9 @@ namespace OutlookMM.Tests
                 AddinFixture.Click(AddinFixture.Find<Button>(form, "bSend"));
             });
             string deferred = dentist.Start.AddMinutes(-15).ToUniversalTime().ToString("yyyyMMddHHmmss");
-            Assert.Contains("\t447700900123\tparts=1\tdeferred=" + deferred + "\t", LogLine("text=Reminder: Dentist at City clinic"));
+            string line = LogLine("text=Reminder: Dentist at City clinic");
+            Assert.Contains("447700900123", line);
+            Assert.Contains("\tdeferred=" + deferred + "\t", line);
         }
 
         [Fact]

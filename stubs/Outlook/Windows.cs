@@ -89,7 +89,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public Selection Selection
         {
-            get { return new Selection(list.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag)); }
+            get { return new Selection(list.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => i.Tag)); }
         }
 
         public event ExplorerEvents_EventHandler FolderSwitch;
