@@ -245,7 +245,12 @@ namespace AddinExpress.MSO
             if (button != null || launcher != null)
             {
                 var push = new Button { AutoSize = true, TextImageRelation = TextImageRelation.ImageAboveText };
-                push.Click += (s, e) => ADXLoader.Guard(() => { if (button != null) button.Click(window); else launcher.Click(window); });
+                push.Click += (s, e) => ADXLoader.Guard(() =>
+                {
+                    if (button != null && button.IdMso != null) BuiltIn(button.IdMso, window);
+                    else if (button != null) button.Click(window);
+                    else launcher.Click(window);
+                });
                 return Bound(control, push, () =>
                 {
                     push.Text = launcher != null ? "..." : control.Caption;
@@ -289,6 +294,20 @@ namespace AddinExpress.MSO
             }
             var caption = new Label { AutoSize = true };
             return Bound(control, caption, () => caption.Text = control is ADXRibbonSeparator ? "|" : control.Caption);
+        }
+
+        /// <summary>Office's own command of a built-in control (IdMso) on the inspector's item.</summary>
+        private static void BuiltIn(string idMso, object window)
+        {
+            var inspector = window as Microsoft.Office.Interop.Outlook.Inspector;
+            if (inspector == null) return;
+            var item = (Microsoft.Office.Interop.Outlook.OutlookItem)inspector.CurrentItem;
+            if (idMso == "FileSave") item.Save();
+            if (idMso == "Delete")
+            {
+                item.Close();
+                item.Delete();
+            }
         }
 
         /// <summary>Shows the control's state now and after every change, on the view's thread.</summary>
