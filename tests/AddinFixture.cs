@@ -130,6 +130,20 @@ namespace OutlookMM.Tests
             return text;
         }
 
+        /// <summary>
+        /// The service's log line of a send, once it is there. Then the message box of the
+        /// add-in's SendComplete handler, which stops at Dispatcher.BeginInvoke (Mono does not
+        /// implement it) and so reaches the user through SendingManager.Exceptions.
+        /// </summary>
+        public static string Sent(string part)
+        {
+            Func<string> line = () => System.IO.File.Exists(ServiceClientTests.SendLog)
+                ? System.IO.File.ReadAllLines(ServiceClientTests.SendLog).LastOrDefault(l => l.Contains(part)) : null;
+            WaitFor(() => line() != null);
+            Assert.Contains("not implemented", Box());
+            return line();
+        }
+
         /// <summary>Logs the add-in in (the account manager works off this thread) and refreshes the ribbon.</summary>
         public Exception LogIn(string user, int customer, string password)
         {

@@ -42,9 +42,7 @@ namespace OutlookMM.Tests
             int outbox = addin.Module._smsOutboxFolder.Items.Count;
             addin.Call("SendSMSByIncomingMail", string.Join(",", ids));
             Assert.Equal(outbox + 1, addin.Module._smsOutboxFolder.Items.Count);
-            AddinFixture.WaitFor(() => File.Exists(ServiceClientTests.SendLog) && File.ReadAllLines(ServiceClientTests.SendLog).Any(l => l.Contains("urgent report")));
-            Assert.Contains("\t79123456789\t", File.ReadAllLines(ServiceClientTests.SendLog).Last(l => l.Contains("urgent report")));
-            Assert.Contains("not implemented", AddinFixture.Box());
+            Assert.Contains("\t79123456789\t", AddinFixture.Sent("urgent report"));
         }
 
         [Fact]

@@ -17,14 +17,6 @@ namespace OutlookMM.Tests
             addin.LogIn("demo", 1001, "demo123");
         }
 
-        private static string LogLine(string part)
-        {
-            AddinFixture.WaitFor(() => System.IO.File.Exists(ServiceClientTests.SendLog) && System.IO.File.ReadAllLines(ServiceClientTests.SendLog).Any(l => l.Contains(part)));
-            string line = System.IO.File.ReadAllLines(ServiceClientTests.SendLog).Last(l => l.Contains(part));
-            Assert.Contains("not implemented", AddinFixture.Box());
-            return line;
-        }
-
         private AppointmentItem Appointment(string subject)
         {
             return addin.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Cast<AppointmentItem>().Single(a => a.Subject == subject);
@@ -43,7 +35,7 @@ namespace OutlookMM.Tests
                 AddinFixture.Click(AddinFixture.Find<Button>(form, "bSend"));
             });
             Assert.Contains("Outlook User sent you a mail: Party", shown);
-            Assert.Contains("\t97336001234\tparts=1\tdeferred=\t", LogLine("text=Outlook User sent you a mail: Party"));
+            Assert.Contains("\t97336001234\tparts=1\tdeferred=\t", AddinFixture.Sent("text=Outlook User sent you a mail: Party"));
         }
 
         [Fact]
@@ -59,7 +51,7 @@ namespace OutlookMM.Tests
                 AddinFixture.Click(AddinFixture.Find<Button>(form, "bSend"));
             });
             string deferred = dentist.Start.AddMinutes(-15).ToUniversalTime().ToString("yyyyMMddHHmmss");
-            string line = LogLine("text=Reminder: Dentist at City clinic");
+            string line = AddinFixture.Sent("text=Reminder: Dentist at City clinic");
             Assert.Contains("447700900123", line);
             Assert.Contains("\tdeferred=" + deferred + "\t", line);
         }
@@ -70,7 +62,7 @@ namespace OutlookMM.Tests
             Appointment("Team meeting").Display();
             Assert.True(addin.Field<AddinExpress.MSO.ADXRibbonButton>("ribbtnNotifyNowMeeting").Visible);
             AddinFixture.Click(AddinFixture.RibbonView(addin.Outlook.ActiveInspector().RibbonSlot, "Notify by SMS"));
-            Assert.Contains("\t447700900123,97336001234\t", LogLine("text=Meeting Team meeting at Room 2"));
+            Assert.Contains("\t447700900123,97336001234\t", AddinFixture.Sent("text=Meeting Team meeting at Room 2"));
         }
     }
 }

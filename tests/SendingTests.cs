@@ -21,21 +21,6 @@ namespace OutlookMM.Tests
             addin.LogIn("demo", 1001, "demo123");
         }
 
-        private static string LogLine(string part)
-        {
-            AddinFixture.WaitFor(() => File.Exists(ServiceClientTests.SendLog) && File.ReadAllLines(ServiceClientTests.SendLog).Any(l => l.Contains(part)));
-            return File.ReadAllLines(ServiceClientTests.SendLog).Last(l => l.Contains(part));
-        }
-
-        /// <summary>
-        /// The add-in's SendComplete handler stops at Dispatcher.BeginInvoke, which Mono does not
-        /// implement; that error reaches the user through SendingManager.Exceptions.
-        /// </summary>
-        private static void SendCompleteReached()
-        {
-            Assert.Contains("not implemented", AddinFixture.Box());
-        }
-
         [Fact]
         public void NewSmsWithATemplateIsSentAndMovesToSent()
         {
@@ -54,9 +39,8 @@ namespace OutlookMM.Tests
             Assert.Equal("18 / 160 (1)", AddinFixture.Find<Label>(region, "lCount").Text);
 
             AddinFixture.Click(AddinFixture.Find<Button>(region, "bSend"));
-            string line = LogLine("text=Hello See you at 5");
+            string line = AddinFixture.Sent("text=Hello See you at 5");
             Assert.Contains("\tAlpha\t447700900123,79123456789\t", line);
-            SendCompleteReached();
             Assert.Equal(balance - 2, int.Parse(addin.Module.ServiceClient.SMSBalance));
             Assert.Same(addin.Module._smsOutboxFolder, item.Parent);
             Assert.DoesNotContain(inspector, addin.Outlook.Inspectors);
@@ -101,12 +85,11 @@ namespace OutlookMM.Tests
 
             AddinFixture.Find<TextBox>(region, "tbTo").Text = "Maria Ivanova";
             AddinFixture.Click(AddinFixture.Find<Button>(region, "bSend"));
-            string line = LogLine("subject=New MMS");
+            string line = AddinFixture.Sent("subject=New MMS");
             Assert.Contains("\tMMS\t", line);
             Assert.Contains("\t79123456789\t", line);
             Assert.Contains("files=", line);
             Assert.Contains("encoded=text.txt", line);
-            SendCompleteReached();
             Assert.Equal(balance - 1, int.Parse(addin.Module.ServiceClient.MMSBalance));
             Assert.Same(addin.Module._mmsOutboxFolder, item.Parent);
         }
@@ -128,8 +111,7 @@ namespace OutlookMM.Tests
             Control slot = addin.Outlook.ActiveInspector().RibbonSlot;
             AddinFixture.Click(AddinFixture.RibbonView(slot, "Notify"));
             mail.Send();
-            Assert.Contains("\t447700900123\t", LogLine("text=Outlook User sent you a mail: Lunch"));
-            SendCompleteReached();
+            Assert.Contains("\t447700900123\t", AddinFixture.Sent("text=Outlook User sent you a mail: Lunch"));
 
             mail = NewMail("Report");
             slot = addin.Outlook.ActiveInspector().RibbonSlot;
@@ -139,9 +121,8 @@ namespace OutlookMM.Tests
                 form => AddinFixture.Find<DateTimePicker>(form, "dtpDate").Value = deferred);
             Assert.Equal(deferred.ToString("yyyy.MM.dd  HH:mm"), addin.Module.ribtbDeferredDate.Text);
             mail.Send();
-            string line = LogLine("text=Copy of the mail Report from Outlook User to John Smith; : Text of Report");
+            string line = AddinFixture.Sent("text=Copy of the mail Report from Outlook User to John Smith; : Text of Report");
             Assert.Contains("deferred=" + deferred.ToUniversalTime().ToString("yyyyMMddHHmmss"), line);
-            SendCompleteReached();
         }
     }
 }
