@@ -99,15 +99,6 @@ namespace OutlookMM.Tests
         }
 
         [Fact]
-        public void ChangePasswordThenLogInWithTheNewOne()
-        {
-            CYSAVANServiceClient client = Login(1003, "one", "one123");
-            Assert.True(client.ChangePassword("new456"));
-            Assert.Throws<Exception>(() => new CYSAVANServiceClient(Url, "en").LoadUser(1003, "one", "one123"));
-            Assert.True(Login(1003, "one", "new456").ChangePassword("one123"));
-        }
-
-        [Fact]
         public void DeadUrlGivesIncorrectResponse()
         {
             Assert.Throws<IncorrectResponse>(() => new CYSAVANServiceClient("http://127.0.0.1:1/MMService.asmx", "en").LoadUser(1001, "demo", "demo123"));

@@ -131,13 +131,10 @@ namespace AddinExpress.MSO
             this.module = module;
         }
 
-        public object FolderObj { get; private set; }
-
         public void ConnectTo(ADXOlDefaultFolders folderType, bool eventClassReleasesComObject)
         {
             var session = ((Microsoft.Office.Interop.Outlook.Application)module.HostApplication).Session;
             MAPIFolder folder = session.GetDefaultFolder((OlDefaultFolders)(int)folderType);
-            FolderObj = folder;
             folder.Items.ItemAdd += item => ADXLoader.Guard(() => ProcessItemAdd(item));
             folder.Items.ItemChange += item => ADXLoader.Guard(() => ProcessItemChange(item));
             folder.Items.ItemRemove += () => ADXLoader.Guard(ProcessItemRemove);

@@ -224,10 +224,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public string Name { get; internal set; }
         public string Address { get; private set; }
-        public bool Resolved { get { return session.FindContact(Address) != null; } }
         public AddressEntry AddressEntry { get; private set; }
-
-        public bool Resolve() { return Resolved; }
     }
 
     public class AddressEntry
@@ -240,9 +237,6 @@ namespace Microsoft.Office.Interop.Outlook
             this.session = session;
             this.recipient = recipient;
         }
-
-        public string Name { get { return recipient.Name; } }
-        public string Address { get { return recipient.Address; } }
 
         /// <summary>The contact behind the entry; an entry that is no contact throws, as a one-off address does.</summary>
         public ContactItem GetContact()
@@ -277,8 +271,6 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         public void Remove(int index) { list.RemoveAt(index - 1); }
-
-        public bool ResolveAll() { return list.All(r => r.Resolved); }
 
         public System.Collections.IEnumerator GetEnumerator() { return list.ToList().GetEnumerator(); }
     }

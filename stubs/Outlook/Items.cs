@@ -364,7 +364,6 @@ namespace Microsoft.Office.Interop.Outlook
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         public void SetProperty(string schemaName, object value) { values[schemaName] = value; }
-        public object GetProperty(string schemaName) { return values[schemaName]; }
     }
 
     public class Attachment
@@ -377,13 +376,9 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         public string FileName { get; private set; }
-        public string DisplayName { get { return FileName; } }
-        public int Size { get { return Content.Length; } }
         public PropertyAccessor PropertyAccessor { get; private set; }
         /// <summary>The attachment's bytes, kept in the store.</summary>
         public byte[] Content { get; private set; }
-
-        public void SaveAsFile(string path) { File.WriteAllBytes(path, Content); }
     }
 
     public class Attachments : IEnumerable

@@ -128,7 +128,7 @@ namespace Redemption
         public void Delete(object flags = null) { item.Delete(); }
     }
 
-    public class RDORecipients : IEnumerable
+    public class RDORecipients
     {
         internal readonly Recipients Outlook;
 
@@ -137,15 +137,11 @@ namespace Redemption
             Outlook = recipients;
         }
 
-        public int Count { get { return Outlook.Count; } }
-
         /// <summary>Adds a recipient by name, address or number, or an Outlook recipient.</summary>
         public object Add(object nameOrRecipient)
         {
             return Outlook.Add(nameOrRecipient);
         }
-
-        public IEnumerator GetEnumerator() { return Outlook.GetEnumerator(); }
     }
 
     public interface IRDOUserProperty
@@ -198,7 +194,6 @@ namespace Redemption
         }
 
         internal Attachment Outlook { get; private set; }
-        public string FileName { get { return Outlook.FileName; } }
     }
 
     public interface IRDOAttachments : IEnumerable

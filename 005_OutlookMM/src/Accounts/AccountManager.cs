@@ -17,13 +17,11 @@ namespace OutlookMM.Accounts
         private readonly TraceSource Logger;
         private readonly IDataManager DataManager;
         private readonly IServiceClient ServiceClient;
-        private readonly ISettingsManager SettingsManager;
 
         public AccountManager(IDataManager dataManager, IServiceClient serviceClient, ISettingsManager settingsManager)
         {
             DataManager = dataManager;
             ServiceClient = serviceClient;
-            SettingsManager = settingsManager;
             Logger = LogManager.GetLogger("AccountManager");
             Current = new Account();
         }

@@ -14,7 +14,7 @@ namespace OutlookMM.Forms
     /// What the SMS and MMS form regions share: the recipients with a "To" picker, and the send
     /// that moves the item to its outbox and hands the message to the SendingManager.
     /// </summary>
-    public class MobileComposeForm : ADXOlForm
+    public abstract class MobileComposeForm : ADXOlForm
     {
         protected readonly LocalizationManager Localization;
         protected readonly TextBox tbTo;
@@ -85,15 +85,10 @@ namespace OutlookMM.Forms
         }
 
         /// <summary>The message of the item; null when it has nothing to send.</summary>
-        protected virtual MobileBase Map(MobileItem item)
-        {
-            return null;
-        }
+        protected abstract MobileBase Map(MobileItem item);
 
-        protected virtual MAPIFolder Outbox
-        {
-            get { return null; }
-        }
+        /// <summary>The outbox of the item's kind under Mobile.</summary>
+        protected abstract MAPIFolder Outbox { get; }
 
         private void Send()
         {
