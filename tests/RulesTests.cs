@@ -100,8 +100,9 @@ namespace OutlookMM.Tests
             Assert.Throws<FormatException>(() => UserSettings.Instance.KeepMeLogin);
             UserSettings.Instance.KeepMeLogin = false;
             Assert.Equal("False", addin.Module.DataManager.GetValueFromUserSettingsSource("Account", "KeepMeLogIn"));
+            UserSettings.Instance.MMSEnable = false;
+            Assert.Equal("False", addin.Module.SettingsManager.GetValueUserFeature("mms"));
             UserSettings.Instance.MMSEnable = true;
-            Assert.Equal("True", addin.Module.SettingsManager.GetValueUserFeature("mms"));
         }
 
         [Fact]

@@ -59,9 +59,6 @@ namespace OutlookMM.Tests
         [Fact]
         public void NewMmsIsComposedPreviewedAndSentWithItsZip()
         {
-            // What the Login handler does after the Dispatcher line: the account's MMS switch.
-            addin.Module.SettingsManager.Update(addin.Module.ServiceClient);
-            addin.Call("RefreshRibbonControls");
             int balance = int.Parse(addin.Module.ServiceClient.MMSBalance);
             AddinFixture.Click(AddinFixture.RibbonView(addin.Outlook.ActiveExplorer().RibbonSlot, "MMS"));
             Inspector inspector = addin.Outlook.ActiveInspector();

@@ -29,11 +29,12 @@ namespace OutlookMM.Tests
         public void TemplatesAreSavedFromAnSmsAndManaged()
         {
             var sms = (MobileItem)addin.Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts).Items.Add("IPM.Note.Mobile.SMS");
-            sms.Body = "Call me back";
             sms.Display();
-            AddinFixture.Click(AddinFixture.RibbonView(addin.Outlook.ActiveInspector().RibbonSlot, "Save as Template"));
+            Inspector inspector = addin.Outlook.ActiveInspector();
+            AddinFixture.Find<TextBox>(inspector.RegionSlot, "tbBody").Text = "Call me back";
+            AddinFixture.Click(AddinFixture.RibbonView(inspector.RibbonSlot, "Save as Template"));
+            inspector.Close();
             Assert.Contains("Call me back", addin.Module.ribddTemplates.Items.Select(i => i.Caption));
-            addin.Outlook.ActiveInspector().Close();
 
             string shown = AddinFixture.Modal(() => addin.Call("ShowManageTemplatesForm"), form =>
             {

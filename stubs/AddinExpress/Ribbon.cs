@@ -190,7 +190,7 @@ namespace AddinExpress.MSO
             foreach (ADXRibbonTab tab in tabs.Where(t => (t.Ribbons & ribbon) != 0))
             {
                 var page = new TabPage(tab.Caption);
-                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+                var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, WrapContents = false };
                 foreach (ADXRibbonControl control in tab.Controls)
                 {
                     Control view = Build(control, ribbon, window);
@@ -223,9 +223,15 @@ namespace AddinExpress.MSO
                     if (childView != null) panel.Controls.Add(childView);
                 }
                 if (control is ADXRibbonBox) return Bound(control, panel, () => { });
-                var group = new GroupBox { AutoSize = true, Text = control.Caption };
+                // Mono sizes neither a GroupBox nor a panel in it to their content: both follow the controls.
+                var group = new GroupBox { Text = control.Caption };
                 group.Controls.Add(panel);
-                panel.Dock = DockStyle.Fill;
+                panel.Location = group.DisplayRectangle.Location;
+                panel.Layout += (s, e) =>
+                {
+                    panel.Size = panel.GetPreferredSize(panel.MaximumSize);
+                    group.Size = panel.Size + group.Size - group.DisplayRectangle.Size;
+                };
                 return Bound(control, group, () => group.Text = control.Caption);
             }
             if (button != null && button.ToggleButton)

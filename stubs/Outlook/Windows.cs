@@ -60,7 +60,7 @@ namespace Microsoft.Office.Interop.Outlook
             Text = "Outlook";
             Size = new Size(1000, 600);
             NavigationPane = new NavigationPane { CurrentModule = new NavigationModule { Name = "Mail" } };
-            RibbonSlot = new Panel { Dock = DockStyle.Top, Height = 150 };
+            RibbonSlot = new Panel { Dock = DockStyle.Top, Height = 170 };
             var receive = new Button { Text = "Receive a mail", Dock = DockStyle.Top };
             receive.Click += (s, e) =>
             {
@@ -157,8 +157,8 @@ namespace Microsoft.Office.Interop.Outlook
         {
             CurrentItem = item;
             Text = item.Subject + " - " + item.MessageClass;
-            Size = new Size(900, 600);
-            RibbonSlot = new Panel { Dock = DockStyle.Top, Height = 150 };
+            Size = new Size(900, 660);
+            RibbonSlot = new Panel { Dock = DockStyle.Top, Height = 170 };
             RegionSlot = new Panel { Dock = DockStyle.Bottom, Height = 280 };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
             var sendable = item as SendableItem;

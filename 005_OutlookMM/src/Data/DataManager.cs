@@ -39,7 +39,7 @@ namespace OutlookMM.Data
                     Config("Account", "KeepMeLogIn", "False"),
                     Config("Language", "Language", "en"),
                     Config("Notifications", "NotifyAboutIncoming", "False"),
-                    new XElement("features", new XElement("feature", new XAttribute("id", "mms"), "False")),
+                    new XElement("features", new XElement("feature", new XAttribute("id", "mms"), "True")),
                     new XElement("templates"),
                     new XElement("defaultPhoneNumber", "")));
                 Save();

@@ -78,12 +78,6 @@ namespace OutlookMM.Forms
                 CustomProperties.AddCustomPropertiesToSMSItem(Item);
         }
 
-        /// <summary>Writes what the form shows into the item.</summary>
-        protected virtual void Commit()
-        {
-            ReadRecipients();
-        }
-
         /// <summary>The message of the item; null when it has nothing to send.</summary>
         protected abstract MobileBase Map(MobileItem item);
 
@@ -97,7 +91,7 @@ namespace OutlookMM.Forms
             {
                 if (!module.AccountManager.Current.IsLogin)
                     throw new NonLoginException();
-                Commit();
+                ReadRecipients();
                 MobileItem item = Item;
                 if (item.Recipients.Count == 0)
                     throw new NoRecipientsException();

@@ -23,7 +23,11 @@ namespace OutlookMM.Forms
             lCount = new Label { Name = "lCount", Dock = DockStyle.Bottom, Height = 20 };
             pContent.Controls.Add(tbBody);
             pContent.Controls.Add(lCount);
-            tbBody.TextChanged += (s, e) => ShowCount();
+            tbBody.TextChanged += (s, e) =>
+            {
+                Item.Body = tbBody.Text;
+                ShowCount();
+            };
             ADXRibbonOnActionSelected_EventHandler insert = InsertTemplate;
             Load += (s, e) =>
             {
@@ -56,13 +60,6 @@ namespace OutlookMM.Forms
             int start = tbBody.SelectionStart;
             tbBody.Text = tbBody.Text.Insert(start, body);
             tbBody.SelectionStart = start + body.Length;
-            Item.Body = tbBody.Text;
-        }
-
-        protected override void Commit()
-        {
-            base.Commit();
-            Item.Body = tbBody.Text;
         }
 
         protected override MobileBase Map(MobileItem item)
