@@ -68,6 +68,13 @@ namespace OutlookMM.Tests
         public void ChangePasswordChecksThenChangesIt()
         {
             addin.LogIn("one", 1003, "one123");
+            // The global setting hides the Login dialog's link even while a user is logged in.
+            GlobalSettings.Instance.AllowChangePassword = false;
+            var login = new LoginForm(addin.Module.LocalizationManager);
+            login.Show();
+            Assert.False(AddinFixture.Find<LinkLabel>(login, "linkChangePassword").Visible);
+            login.Close();
+            GlobalSettings.Instance.AllowChangePassword = true;
             var form = new ChangePasswordForm(addin.Module.LocalizationManager, addin.Module.AccountManager);
             form.Show();
             Func<string, string, string, string> change = (old, password, confirm) =>

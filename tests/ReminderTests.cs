@@ -46,13 +46,16 @@ namespace OutlookMM.Tests
             Assert.False(addin.Field<AddinExpress.MSO.ADXRibbonButton>("ribbtnNotifyNowMeeting").Visible);
             AddinFixture.Modal(() => AddinFixture.Click(AddinFixture.RibbonView(addin.Outlook.ActiveInspector().RibbonSlot, "Schedule Reminder")), form =>
             {
-                AddinFixture.Find<RichTextBox>(form, "tbTo").AppendText("+44 7700 900123");
+                var to = AddinFixture.Find<RichTextBox>(form, "tbTo");
+                to.AppendText("+44 7700 900123; +1 555 0100; +1 555 0101; +973 3600 1234");
+                // One change that drops two entries (as undoing their paste does) drops both recipients.
+                to.Text = to.Text.Replace("+1 555 0100; +1 555 0101; ", "");
                 AddinFixture.Find<ComboBox>(form, "combDelay").SelectedIndex = 2;
                 AddinFixture.Click(AddinFixture.Find<Button>(form, "bSend"));
             });
             string deferred = dentist.Start.AddMinutes(-15).ToUniversalTime().ToString("yyyyMMddHHmmss");
             string line = AddinFixture.Sent("text=Reminder: Dentist at City clinic");
-            Assert.Contains("447700900123", line);
+            Assert.Contains("447700900123,97336001234\t", line);
             Assert.Contains("\tdeferred=" + deferred + "\t", line);
         }
 

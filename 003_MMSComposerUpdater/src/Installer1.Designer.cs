@@ -59,9 +59,15 @@ namespace MMSComposerUpdater
             base.Commit(savedState);
             fs = File.CreateText(Path.Combine(workDirectoryPath, "installer.log"));
            
-            InstallDB();
-            UpdateMMSComposer();
-            fs.Close();
+            try
+            {
+                InstallDB();
+                UpdateMMSComposer();
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
 
 
@@ -100,6 +106,7 @@ namespace MMSComposerUpdater
                 if (Key != null)
                 {
                     object val = Key.GetValue("MMSComposerDllPath");
+                    Key.Close();
                     if (val != null)
                         MMSComposerPath = (string)val;
                 }
@@ -168,7 +175,7 @@ namespace MMSComposerUpdater
                
                 return true;
             }
-            catch (IOException exce)
+            catch (IOException exce) when (!(exce is FileNotFoundException))
             {
                 fs.WriteLine(exce.ToString());
                 if (MessageBox.Show("MMS Composer is used by another process!", "Error", MessageBoxButtons.OKCancel) == DialogResult.OK)
@@ -190,11 +197,15 @@ namespace MMSComposerUpdater
                 proc.StartInfo.RedirectStandardOutput = true;
                 proc.Start();
                 proc.WaitForExit();
+                int exitCode = proc.ExitCode;
                 proc.Close();
+                if (exitCode != 0)
+                    throw new Exception(string.Format("regsvr32 returned {0} for {1}", exitCode, filePath));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                Console.WriteLine(ex.Message);
+                // Passed on to the caller, which logs it in installer.log and logs no success.
+                throw;
             }
         }
     }

@@ -150,7 +150,7 @@ namespace OutlookMM
         private System.Windows.Threading.Dispatcher _dispatcher;
         public AddinExpress.MSO.ADXRibbonDropDown ribddTemplates;
         private AddinExpress.MSO.ADXRibbonButton ribbtnShowManageTemplates;
-        private System.Threading.Timer _timer;
+        private readonly Dictionary<string, System.Threading.Timer> _timers = new Dictionary<string, System.Threading.Timer>();
         private AddinExpress.OL.ADXOlFormsCollectionItem FormsCollection_MMSCompose;
         private AddinExpress.MSO.ADXRibbonGroup ribgrpNotifyReciever;
         public AddinExpress.MSO.ADXRibbonButton ribbtnNotifyNowMail;
@@ -2040,10 +2040,10 @@ namespace OutlookMM
                 // The setting is checked when mail arrives, so turning it off stops later alerts.
                 if (UserSettings.Instance.NotifyAboutIncoming)
                 {
-                    // A one-shot timer with period 0 fires once after 500 ms. The field keeps it
-                    // from being collected early. A second arrival within that window replaces the
-                    // reference, and both callbacks still run.
-                    _timer = new System.Threading.Timer(new TimerCallback(SendSMSByIncomingMailWrap), entryIDCollection, 500, 0);
+                    // A one-shot timer with period 0 fires once after 500 ms. The field keeps each
+                    // pending timer, by its mails' entry IDs, from being collected before it fires.
+                    lock (_timers)
+                        _timers[entryIDCollection] = new System.Threading.Timer(new TimerCallback(SendSMSByIncomingMailWrap), entryIDCollection, 500, 0);
                 }
             }
             catch (System.Exception ex)
@@ -2055,6 +2055,8 @@ namespace OutlookMM
 
         private void SendSMSByIncomingMailWrap(object entryIDCollection)
         {
+            lock (_timers)
+                _timers.Remove((string)entryIDCollection);
             Action<string> sendingAct = (s) => SendSMSByIncomingMail(s);
             // The timer callback runs on a pool thread. Invoke moves the Outlook work onto the
             // captured UI dispatcher and blocks until it finishes.

@@ -51,6 +51,7 @@ namespace OutlookMM.ServiceClient
             ActionResult changePasswordResult = this.service.ChangePassword(UserInfo, this.ClientInfo, encryptedNewPassword);
             if (changePasswordResult.ProcessedSuccessfully)
             {
+                UserInfo.UserPassword = newPassword;
                 return true;
             }
             throw new System.Exception(changePasswordResult.ProcessingError);
@@ -144,7 +145,15 @@ namespace OutlookMM.ServiceClient
 							});
 
 				CheckErrors(sendingResult);
-				LoadUser(UserInfo.CustomerID, UserInfo.UserName, UserInfo.UserPassword);
+				// The message is sent: a failed balance refresh keeps the old balances and does not
+				// lose the transaction ID.
+				try
+				{
+					LoadUser(UserInfo.CustomerID, UserInfo.UserName, UserInfo.UserPassword);
+				}
+				catch (Exception)
+				{
+				}
 				CheckRejected(sendingResult);
 				return sendingResult.TransactionID;
 			}
@@ -196,7 +205,15 @@ namespace OutlookMM.ServiceClient
 
 				CheckErrors(sendingResult);
 
-				LoadUser(UserInfo.CustomerID, UserInfo.UserName, UserInfo.UserPassword);
+				// The message is sent: a failed balance refresh keeps the old balances and does not
+				// lose the transaction ID.
+				try
+				{
+					LoadUser(UserInfo.CustomerID, UserInfo.UserName, UserInfo.UserPassword);
+				}
+				catch (Exception)
+				{
+				}
 
 				CheckRejected(sendingResult);
 

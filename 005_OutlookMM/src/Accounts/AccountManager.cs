@@ -92,15 +92,14 @@ namespace OutlookMM.Accounts
         }
 
         /// <summary>
-        /// Changes the password at the service, then logs the service client in with it again and
-        /// keeps it in the account (and in the saved account when the login is kept).
+        /// Changes the password at the service and keeps it in the account (and in the saved account
+        /// when the login is kept).
         /// </summary>
         public bool ChangePassword(string newPassword)
         {
             if (!ServiceClient.ChangePassword(newPassword))
                 return false;
             Current.Password = newPassword;
-            ServiceClient.LoadUser(Current.CustomerID, Current.UserName, newPassword);
             if (UserSettings.Instance.KeepMeLogin)
                 DataManager.SaveAccountToDataSource(Current.CustomerID.ToString(), Current.UserName, newPassword);
             return true;

@@ -15,7 +15,7 @@ namespace OutlookMM.Forms
 
         public ChangePasswordForm(LocalizationManager localization, AccountManager accountManager)
         {
-            this.Localization = (ADXAddinModule.CurrentInstance as AddinModule).LocalizationManager;
+            this.Localization = localization;
             
             // The culture is set before InitializeComponent because the designer applies localized
             // resources for every control.

@@ -191,7 +191,7 @@ namespace OutlookMM.Forms
                     try
                     {
                         // Any current session is ended first. The button stays disabled until the
-                        // Login or LoginError handler re-enables it.
+                        // Login or LoginError handler, or the catch below, re-enables it.
                         AccountManager.LogOut();
                         bLogIn.Enabled = false;
                         AccountManager.LogIn(tbUserName.Text, customerId, tbPassword.Text);
@@ -202,6 +202,8 @@ namespace OutlookMM.Forms
                     }
                     catch (Exception exception)
                     {
+                        // No handler runs after a throw, so the button is turned back on here.
+                        bLogIn.Enabled = true;
                         // Show error window
                         ErrorMessageBox.Show(exception.Message, false);
                     }
@@ -247,13 +249,15 @@ namespace OutlookMM.Forms
                 tbPassword.Text = AccountManager.Current.Password;
                 lError.Text = Localization.Sentences.ChangePasswordSuccess;
             }
+            // A dialog shown with ShowDialog is not disposed when it closes.
+            form.Dispose();
         }
 
         private void LoginForm_Load(object sender, EventArgs e)
         {
-            // Load runs after the constructor, so this replaces the visibility taken from
-            // GlobalSettings.
-            linkChangePassword.Visible = AccountManager.Current.IsLogin;
+            // Load runs after the constructor: the link shows only when GlobalSettings allows it and a
+            // user is logged in.
+            linkChangePassword.Visible = GlobalSettings.Instance.AllowChangePassword && AccountManager.Current.IsLogin;
         }
 
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)

@@ -354,20 +354,21 @@ namespace OutlookMM.Forms
                 else
                     if (recipients.Count < fake.Recipients.Count)
                     {
-                        // Removes the recipient at the first position that differs from the
-                        // previous list. Recipients is 1-based, hence i + 1. For example, "a;b;c"
-                        // becoming "a;c" differs at i = 1, so recipient 2 is removed.
+                        // Removes the recipients from the first position that differs from the
+                        // previous list, as many as were deleted. Recipients is 1-based, hence
+                        // i + 1. For example, "a;b;c;d" becoming "a;d" differs at i = 1, so
+                        // recipient 2 is removed twice (b, then c).
                         for (int i = 0; i < oldList.Count; i++)
                         {
                             if (i >= recipients.Count())
                             {
-                                if (i < fake.Recipients.Count)
+                                while (recipients.Count < fake.Recipients.Count)
                                     fake.Recipients.Remove(i + 1);
                                 break;
                             }
                             if (recipients[i] != oldList[i])
                             {
-                                if (i < fake.Recipients.Count)
+                                while (recipients.Count < fake.Recipients.Count)
                                     fake.Recipients.Remove(i + 1);
                                 break;
                             }
@@ -398,9 +399,9 @@ namespace OutlookMM.Forms
         }
 
         /// <summary>
-        /// Expands the caret to the whole ';'-separated entry. For example, in "ab;cd" with the
-        /// caret at 4, prev is 2 and next is 4, so the selection starts at 3 with length 2, giving
-        /// "cd".
+        /// Expands the caret to the whole ';'-separated entry, without its separators. For example,
+        /// in "ab;cd" with the caret at 4, prev is 2 and next is 5, so the selection starts at 3
+        /// with length 2, giving "cd"; with the caret at 0 or 2 it gives "ab".
         /// </summary>
         private bool selectingEntry;
 
@@ -410,8 +411,8 @@ namespace OutlookMM.Forms
             // SelectionChanged again for the selection set here, so that one is skipped.
             if (!selectingEntry && tbTo.SelectionStart < tbTo.Text.Length && tbTo.Text != "")
             {
-                int indexOfPrev = 0, indexOfNext = tbTo.Text.Length - 1;
-                for (int i = tbTo.SelectionStart; i >= 0; i--)
+                int indexOfPrev = 0, indexOfNext = tbTo.Text.Length;
+                for (int i = tbTo.SelectionStart - 1; i >= 0; i--)
                 {
                     if (tbTo.Text[i] == ';')
                     {
@@ -434,7 +435,7 @@ namespace OutlookMM.Forms
                     indexOfPrev = -1;
                 selectingEntry = true;
                 tbTo.SelectionStart = indexOfPrev + 1;
-                tbTo.SelectionLength = indexOfNext - indexOfPrev;
+                tbTo.SelectionLength = indexOfNext - indexOfPrev - 1;
                 selectingEntry = false;
             }
         }

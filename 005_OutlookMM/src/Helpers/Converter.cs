@@ -172,8 +172,8 @@ namespace OutlookMM.Helpers
         {
             // When neither pattern matches, the result is TimeSpan.Zero.
             TimeSpan span = new TimeSpan();
-            var hourReg = new Regex(@".*\d+.*[h,ч]");
-            var minReg = new Regex(@".*\d+.*[min,мин]");
+            var hourReg = new Regex(@".*\d+.*(h|ч)");
+            var minReg = new Regex(@".*\d+.*(min|мин)");
             var digetsReg = new Regex(@"\d+");
 
             // Hours are tested before minutes, and only the first run of digits is read. "2h"

@@ -287,6 +287,7 @@ namespace OutlookMM.MMSComposer
                 if (myKey != null)
                 {
                     object myObject = myKey.GetValue("MMSComposerTemplatePath");
+                    myKey.Close();
 
                     if (myObject != null)
                         return (string)myObject;
@@ -308,6 +309,7 @@ namespace OutlookMM.MMSComposer
                 if (myKey != null)
                 {
                     object myObject = myKey.GetValue("MMSComposerDllPath");
+                    myKey.Close();
 
                     if (myObject != null)
                         return (string)myObject;

@@ -259,12 +259,13 @@ namespace OutlookMM.Settings
                     // Both separators are accepted: "en; de,fr" gives "en", "de", "fr" after
                     // trimming.
                     var splitter = new char[] {';', ','};
-                    // Empty pieces are dropped before trimming, so a whitespace-only piece such as
-                    // " " between separators still yields an empty entry.
+                    // Pieces that are empty after trimming, such as " " between separators, are
+                    // dropped.
                     var rangeList = dbString.Split(splitter, StringSplitOptions.RemoveEmptyEntries);
                     foreach (var item in rangeList)
                     {
-                        listOfAviableLanguages.Add(item.Trim());
+                        if (item.Trim().Length != 0)
+                            listOfAviableLanguages.Add(item.Trim());
                     }
                     // Falls back to a single "en" when the stored text holds no entries, so the
                     // list is never empty.
