@@ -15,7 +15,7 @@ namespace OutlookMM.Tests
             // A copy of the installer in its own folder: Commit works beside the dll.
             string dir = Path.Combine(Path.GetTempPath(), "installer-" + Guid.NewGuid());
             Directory.CreateDirectory(dir);
-            string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "003_MMSComposerUpdater", "bin", "Debug", "net48", "MMSComposerUpdater.dll");
+            string built = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "MMSComposerUpdater", "bin", "Debug", "net48", "MMSComposerUpdater.dll");
             File.Copy(built, Path.Combine(dir, "MMSComposerUpdater.dll"));
             Type installer = Assembly.LoadFrom(Path.Combine(dir, "MMSComposerUpdater.dll")).GetType("MMSComposerUpdater.Installer1");
             string data = Path.Combine(dir, "Data", "Store.sdf");

@@ -1,5 +1,5 @@
 // The start, standing in for Outlook with the add-in registered: makes the Outlook stand-in with
-// its seed data, loads OutlookMM.AddinModule (from the path given, else 005's build output)
+// its seed data, loads OutlookMM.AddinModule (from the path given, else OutlookMM's build output)
 // through the Add-in Express stand-in, shows the explorer and runs.
 using System;
 using System.IO;
@@ -15,7 +15,7 @@ namespace OutlookHost
         public static void Main(string[] args)
         {
             string addin = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "..", "..", "..", "..", "..", "005_OutlookMM", "bin", "Debug", "net48", "OutlookMM.dll");
+                "..", "..", "..", "..", "..", "OutlookMM", "bin", "Debug", "net48", "OutlookMM.dll");
             // Like Office, the host finds the add-in's own assemblies in the add-in's folder.
             string folder = Path.GetDirectoryName(Path.GetFullPath(addin));
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
