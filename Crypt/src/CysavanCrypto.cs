@@ -45,7 +45,7 @@ namespace Crypt
             System.Security.Cryptography.MD5 md = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] buffer = md.ComputeHash(encoding.GetBytes(source));
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < 0x10; i++)
+            for (int i = 0; i < buffer.Length; i++)
             {
                 builder.AppendFormat("{0:x02}", buffer[i]);
             }
@@ -65,18 +65,18 @@ namespace Crypt
             while (startIndex < s.Length)
             {
                 code++;
-                int num3 = int.Parse(s.Substring(startIndex, 2), NumberStyles.HexNumber);
+                int charCode = int.Parse(s.Substring(startIndex, 2), NumberStyles.HexNumber);
                 if (code > 0xff)
                 {
                     code = 0x11;
                 }
-                num3 = (num3 ^ code);
+                charCode = (charCode ^ code);
                 // Chr 返回与指定的字符代码对应的字符
                 if (0x11 == code)
                 {
                     code = 0x12;
                 }
-                builder.Append(Microsoft.VisualBasic.Strings.Chr(num3));
+                builder.Append(Microsoft.VisualBasic.Strings.Chr(charCode));
                 startIndex += 2;
             }
             return builder.ToString();
@@ -94,9 +94,9 @@ namespace Crypt
                     code = 0x11;
                 }
                 // Asc 返回字符串中第一个字母的字符代码
-                int num3 = Microsoft.VisualBasic.Strings.Asc(s[i]);
-                int num4 = num3 ^ code;
-                string str = num4.ToString("x");
+                int charCode = Microsoft.VisualBasic.Strings.Asc(s[i]);
+                int encodedCode = charCode ^ code;
+                string str = encodedCode.ToString("x");
                 if (str.Length == 1)
                 {
                     builder.Append("0");

@@ -137,9 +137,8 @@ namespace MMSComposerUpdater
                 else
                 {
 
-                    string path = Path.GetDirectoryName(Assembly.GetAssembly(typeof(Installer1)).Location);
-                    fs.WriteLine(path);
-                    Registar_Dlls(Path.Combine(path, "MMSComposerGUI.dll"));
+                    fs.WriteLine(workDirectoryPath);
+                    Registar_Dlls(Path.Combine(workDirectoryPath, "MMSComposerGUI.dll"));
                 }
             }
             catch (Exception e)
@@ -149,27 +148,27 @@ namespace MMSComposerUpdater
             }
         }
 
-        private static bool UpdateComposer(string dll)
+        private static bool UpdateComposer(string composerPath)
         {
             try
             {
                 fs.WriteLine("Updating composer...");
                 File.Copy(Path.Combine(workDirectoryPath, "MMSComposer.dll"),
-                    Path.Combine(dll, "MMSComposer.dll"), true);
+                    Path.Combine(composerPath, "MMSComposer.dll"), true);
 
                 File.Copy(Path.Combine(workDirectoryPath, "MMSComposerGUI.dll"),
-                    Path.Combine(dll, "MMSComposerGUI.dll"), true);
+                    Path.Combine(composerPath, "MMSComposerGUI.dll"), true);
 
                 File.Copy(Path.Combine(workDirectoryPath, "ar-mmscgui.sml"),
-                    Path.Combine(dll, "ar-mmscgui.sml"), true);
+                    Path.Combine(composerPath, "ar-mmscgui.sml"), true);
 
                 File.Copy(Path.Combine(workDirectoryPath, "en-mmscgui.sml"),
-                    Path.Combine(dll, "en-mmscgui.sml"), true);
+                    Path.Combine(composerPath, "en-mmscgui.sml"), true);
 
                 File.Copy(Path.Combine(workDirectoryPath, "fr-mmscgui.sml"),
-                    Path.Combine(dll, "fr-mmscgui.sml"), true);
+                    Path.Combine(composerPath, "fr-mmscgui.sml"), true);
 
-                Registar_Dlls(Path.Combine(dll, "MMSComposerGUI.dll"));
+                Registar_Dlls(Path.Combine(composerPath, "MMSComposerGUI.dll"));
                 
                 fs.WriteLine("Success!");
                
@@ -186,27 +185,21 @@ namespace MMSComposerUpdater
 
         public static void Registar_Dlls(string filePath)
         {
-            try
-            {
-                string strArguments = "/s \"" + filePath + "\"";
-                Process proc = new Process();
-                proc.StartInfo.FileName = "regsvr32.exe";
-                proc.StartInfo.Arguments = strArguments;
-                proc.StartInfo.UseShellExecute = false;
-                proc.StartInfo.CreateNoWindow = true;
-                proc.StartInfo.RedirectStandardOutput = true;
-                proc.Start();
-                proc.WaitForExit();
-                int exitCode = proc.ExitCode;
-                proc.Close();
-                if (exitCode != 0)
-                    throw new Exception(string.Format("regsvr32 returned {0} for {1}", exitCode, filePath));
-            }
-            catch (Exception)
-            {
-                // Passed on to the caller, which logs it in installer.log and logs no success.
-                throw;
-            }
+            // A failure is passed on to the caller, which logs it in installer.log and logs no
+            // success.
+            string strArguments = "/s \"" + filePath + "\"";
+            Process proc = new Process();
+            proc.StartInfo.FileName = "regsvr32.exe";
+            proc.StartInfo.Arguments = strArguments;
+            proc.StartInfo.UseShellExecute = false;
+            proc.StartInfo.CreateNoWindow = true;
+            proc.StartInfo.RedirectStandardOutput = true;
+            proc.Start();
+            proc.WaitForExit();
+            int exitCode = proc.ExitCode;
+            proc.Close();
+            if (exitCode != 0)
+                throw new Exception(string.Format("regsvr32 returned {0} for {1}", exitCode, filePath));
         }
     }
 }
