@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Outlook;
-using System.Runtime.CompilerServices;
 
 namespace OutlookMessageWrapper
 {
@@ -23,35 +22,28 @@ namespace OutlookMessageWrapper
             // matching several interop interfaces gets the earliest wrapper in this chain.
             if (message is Microsoft.Office.Interop.Outlook.MailItem)
             {
-                // The cast cannot yield null here because the type test above has already passed.
-                Microsoft.Office.Interop.Outlook.MailItem mailItem = message as Microsoft.Office.Interop.Outlook.MailItem;
-                outlookMessageItem = new OutlookMailItem(mailItem);
+                outlookMessageItem = new OutlookMailItem((Microsoft.Office.Interop.Outlook.MailItem)message);
 
             }
             else if (message is Microsoft.Office.Interop.Outlook.AppointmentItem)
             {
-                Microsoft.Office.Interop.Outlook.AppointmentItem appointmentItem = message as Microsoft.Office.Interop.Outlook.AppointmentItem;
-                outlookMessageItem = new OutlookAppointmentItem(appointmentItem);
+                outlookMessageItem = new OutlookAppointmentItem((Microsoft.Office.Interop.Outlook.AppointmentItem)message);
             }
             else if (message is Microsoft.Office.Interop.Outlook.TaskItem)
             {
-                Microsoft.Office.Interop.Outlook.TaskItem taskItem = message as Microsoft.Office.Interop.Outlook.TaskItem;
-                outlookMessageItem = new OutlookTaskItem(taskItem);
+                outlookMessageItem = new OutlookTaskItem((Microsoft.Office.Interop.Outlook.TaskItem)message);
             }
             else if (message is Microsoft.Office.Interop.Outlook.PostItem)
             {
-                Microsoft.Office.Interop.Outlook.PostItem postItem = message as Microsoft.Office.Interop.Outlook.PostItem;
-                outlookMessageItem = new OutlookPostItem(postItem);
+                outlookMessageItem = new OutlookPostItem((Microsoft.Office.Interop.Outlook.PostItem)message);
             }
             else if (message is Microsoft.Office.Interop.Outlook.ContactItem)
             {
-                Microsoft.Office.Interop.Outlook.ContactItem contactItem = message as Microsoft.Office.Interop.Outlook.ContactItem;
-                outlookMessageItem = new OutlookContactItem(contactItem);
+                outlookMessageItem = new OutlookContactItem((Microsoft.Office.Interop.Outlook.ContactItem)message);
             }
             else if(message is Microsoft.Office.Interop.Outlook.DocumentItem)
             {
-                Microsoft.Office.Interop.Outlook.DocumentItem docItem = message as Microsoft.Office.Interop.Outlook.DocumentItem;
-                outlookMessageItem = new OutlookDocumentItem(docItem);
+                outlookMessageItem = new OutlookDocumentItem((Microsoft.Office.Interop.Outlook.DocumentItem)message);
             }
             else
             {
