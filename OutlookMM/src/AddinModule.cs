@@ -87,8 +87,8 @@ namespace OutlookMM
         private AddinExpress.MSO.ADXOLSolutionFolder smsSentFolder;
         private AddinExpress.MSO.ADXOLSolutionFolder smsOutboxFolder;
         private AddinExpress.MSO.ADXOLSolutionFolder mmsRootFolder;
-        private AddinExpress.MSO.ADXOLSolutionFolder mmsDraftFolder;
         private AddinExpress.MSO.ADXOLSolutionFolder mmsInboxFolder;
+        private AddinExpress.MSO.ADXOLSolutionFolder mmsDraftFolder;
         private AddinExpress.MSO.ADXOLSolutionFolder mmsSentFolder;
         private AddinExpress.MSO.ADXOLSolutionFolder mmsOutboxFolder;
         private OutlookItemsEventsClass outItemsEventsObj = null;
@@ -206,12 +206,12 @@ namespace OutlookMM
             this.smsSentFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.smsOutboxFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.mmsRootFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
-            this.mmsInboxFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
+            this.mmsDraftFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.mmsSentFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.mmsOutboxFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.imageListBig = new System.Windows.Forms.ImageList(this.components);
             this.smsInboxFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
-            this.mmsDraftFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
+            this.mmsInboxFolder = new AddinExpress.MSO.ADXOLSolutionFolder(this.components);
             this.FormsManager = new AddinExpress.OL.ADXOlFormsManager(this.components);
             this.FormsCollectionItem_SMSCompose = new AddinExpress.OL.ADXOlFormsCollectionItem(this.components);
             this.FormsCollection_MMSCompose = new AddinExpress.OL.ADXOlFormsCollectionItem(this.components);
@@ -312,13 +312,13 @@ namespace OutlookMM
             // mmsRootFolder
             // 
             this.mmsRootFolder.FolderName = "MMS";
-            this.mmsRootFolder.Folders.Add(this.mmsInboxFolder);
+            this.mmsRootFolder.Folders.Add(this.mmsDraftFolder);
             this.mmsRootFolder.Folders.Add(this.mmsSentFolder);
             this.mmsRootFolder.Folders.Add(this.mmsOutboxFolder);
             // 
-            // mmsInboxFolder
+            // mmsDraftFolder
             // 
-            this.mmsInboxFolder.FolderName = "MMS Drafts";
+            this.mmsDraftFolder.FolderName = "MMS Drafts";
             // 
             // mmsSentFolder
             // 
@@ -353,9 +353,9 @@ namespace OutlookMM
             // 
             this.smsInboxFolder.FolderName = "SMS Inbox";
             // 
-            // mmsDraftFolder
+            // mmsInboxFolder
             // 
-            this.mmsDraftFolder.FolderName = "MMS Inbox";
+            this.mmsInboxFolder.FolderName = "MMS Inbox";
             // 
             // FormsManager
             // 
@@ -1010,11 +1010,11 @@ namespace OutlookMM
             // The SendComplete event can arrive off the UI thread. Both ribbon and item work are
             // queued to the dispatcher captured at initialization.
             Action<string, string> moveMessageToSent = (id, tid) => MoveMessageToSent(id, tid);
-            Action<bool> rbb = (b) => RefreshBalanceControl(b);
+            Action<bool> refreshBalance = (b) => RefreshBalanceControl(b);
             
             // BeginInvoke does not block the sender. The balance refresh is queued before the move
             // and so runs first.
-            this._dispatcher.BeginInvoke(rbb, true);
+            this._dispatcher.BeginInvoke(refreshBalance, true);
             this._dispatcher.BeginInvoke(moveMessageToSent, args.ID, args.TransactionID);
         }
 
@@ -1458,10 +1458,10 @@ namespace OutlookMM
                 Logger.TraceInformation("Creating new SMS..");
                 var ns = OutlookApp.GetNamespace("MAPI");
                 // Items are created in Drafts, whose folder events were hooked at startup.
-                Microsoft.Office.Interop.Outlook.MAPIFolder test = ns.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderDrafts);
-                if (test != null)
-                    Logger.TraceInformation(test.Name);
-                var item = test.Items.Add("IPM.Note.Mobile.SMS") as MobileItem;
+                Microsoft.Office.Interop.Outlook.MAPIFolder draftsFolder = ns.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderDrafts);
+                if (draftsFolder != null)
+                    Logger.TraceInformation(draftsFolder.Name);
+                var item = draftsFolder.Items.Add("IPM.Note.Mobile.SMS") as MobileItem;
                 Logger.TraceInformation("Display new SMS");
                 item.Subject = LocalizationManager.Sentences.NewSMSTitle;
 
@@ -1555,7 +1555,7 @@ namespace OutlookMM
 
             if (pressed)
             {
-                object co = ((Microsoft.Office.Interop.Outlook.Inspector)OutlookApp.ActiveInspector()).CurrentItem;
+                object co = OutlookApp.ActiveInspector().CurrentItem;
 
                 using (OutlookMessageItemWrapper o = OutlookMessageItemFactory.GetMailItem(co))
                 {
@@ -1567,9 +1567,9 @@ namespace OutlookMM
                         // parses. Unparsable text falls back to null, which means send now.
                         if (ribbtnDeferredDate.Pressed)
                         {
-                            DateTime _datetime;
-                            if (DateTime.TryParse(ribtbDeferredDate.Text, out _datetime))
-                                datetime = _datetime;
+                            DateTime parsed;
+                            if (DateTime.TryParse(ribtbDeferredDate.Text, out parsed))
+                                datetime = parsed;
                         }
                         // The deferral is used once. It is cleared before the form opens, so the
                         // next notification starts without one.
@@ -1616,8 +1616,7 @@ namespace OutlookMM
         /// </summary>
         private void ribbtnNotifyNowMeeting_OnClick(object sender, IRibbonControl control, bool pressed)
         {
-            bool isMail = false;
-            this.SendShadowSMS(NotificationType.MeetingRequest, isMail:isMail);
+            this.SendShadowSMS(NotificationType.MeetingRequest, isMail: false);
         }
 
 
@@ -1660,7 +1659,7 @@ namespace OutlookMM
                     {
                         if (isMail)
                         {
-                            foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in ((Microsoft.Office.Interop.Outlook._MailItem)mail).Recipients)
+                            foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in mail.Recipients)
                             {
                                 ((Redemption.IRDOMail)Item).Recipients.Add(recipient);
                             }
@@ -1672,7 +1671,7 @@ namespace OutlookMM
                     }
                     if (!isMail)
                     {
-                        foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in ((Microsoft.Office.Interop.Outlook.AppointmentItem)Appointment).Recipients)
+                        foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in Appointment.Recipients)
                         {
                             ((Redemption.IRDOMail)Item).Recipients.Add(recipient);
                         }
@@ -1688,11 +1687,11 @@ namespace OutlookMM
                         o = Appointment;
 
                     string body;
-                    using (OutlookMessageItemWrapper i = OutlookMessageItemFactory.GetMailItem(o))
+                    using (OutlookMessageItemWrapper wrapper = OutlookMessageItemFactory.GetMailItem(o))
                     {
                         // Macros in the notification text are filled from the source mail or
                         // appointment.
-                        body = MacrosManager.ProcessItem(text, i);
+                        body = MacrosManager.ProcessItem(text, wrapper);
                     }
 
                     ((Redemption.IRDOMail)Item).SenderName = AccountManager.Current.UserName;
@@ -1763,8 +1762,8 @@ namespace OutlookMM
         private void ShowManageTemplatesForm()
         {
             Logger.TraceInformation("Open ManageTemplates form");
-            OutlookMM.Forms.ManageTemplates tempManager = new OutlookMM.Forms.ManageTemplates(LocalizationManager);
-            tempManager.ShowDialog();
+            OutlookMM.Forms.ManageTemplates manageTemplatesForm = new OutlookMM.Forms.ManageTemplates(LocalizationManager);
+            manageTemplatesForm.ShowDialog();
             RefreshTemplateRibbonMenu();
         }
 
@@ -1798,7 +1797,7 @@ namespace OutlookMM
         private void ribbtnSaveAsTemplate_OnClick(object sender, IRibbonControl control, bool pressed)
         {
             Logger.TraceInformation("SMS will save as template");
-            string text = (((Microsoft.Office.Interop.Outlook._Inspector)OutlookApp.ActiveInspector()).CurrentItem as Microsoft.Office.Interop.Outlook.MobileItem).Body;
+            string text = (OutlookApp.ActiveInspector().CurrentItem as Microsoft.Office.Interop.Outlook.MobileItem).Body;
                 
                 
             // Bodies that are null, empty or only whitespace are not saved as templates.
@@ -1826,7 +1825,7 @@ namespace OutlookMM
         private void ribbtnSheduleReminder_OnClick(object sender, IRibbonControl control, bool pressed)
         {
             // Assumes an inspector is open. The ribbon group is shown only on appointment ribbons.
-            object co = ((Microsoft.Office.Interop.Outlook.Inspector)OutlookApp.ActiveInspector()).CurrentItem;
+            object co = OutlookApp.ActiveInspector().CurrentItem;
 
             System.Nullable<System.DateTime> datetime = null;
             // For appointments the meeting start is passed as the reminder time, and the deferral
@@ -1888,14 +1887,14 @@ namespace OutlookMM
         {
             // Same as New SMS, but the folder and item COM references are released in finally,
             // even after Display or a failure.
-            Microsoft.Office.Interop.Outlook.MAPIFolder inboxFolder = null;
+            Microsoft.Office.Interop.Outlook.MAPIFolder draftsFolder = null;
             Microsoft.Office.Interop.Outlook.MobileItem item = null;
             try
             {
                 Logger.TraceInformation("Creating new MMS...");
                 var ns = OutlookApp.GetNamespace("MAPI");
-                inboxFolder = ns.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderDrafts);
-                item = inboxFolder.Items.Add("IPM.Note.Mobile.MMS") as MobileItem;
+                draftsFolder = ns.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderDrafts);
+                item = draftsFolder.Items.Add("IPM.Note.Mobile.MMS") as MobileItem;
                 Logger.TraceInformation("Display new MMS");
                 item.Subject = LocalizationManager.Sentences.NewMMSTitle;
                 item.Display();
@@ -1907,8 +1906,8 @@ namespace OutlookMM
             }
             finally
             {
-                if (inboxFolder != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(inboxFolder);
+                if (draftsFolder != null)
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(draftsFolder);
                 if (item != null)
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(item);
             }
@@ -1945,8 +1944,8 @@ namespace OutlookMM
         /// </summary>
         private void ribbtnGeneralSettings_OnClick(object sender, IRibbonControl control, bool pressed)
         {
-            GeneralSettingsForm genearalSettingsForm = new GeneralSettingsForm();
-            genearalSettingsForm.ShowDialog();
+            GeneralSettingsForm generalSettingsForm = new GeneralSettingsForm();
+            generalSettingsForm.ShowDialog();
         }
         /// <summary>
         /// применение иконки
@@ -2151,7 +2150,7 @@ namespace OutlookMM
         }
         private void ConnectToActiveItem(object inspector)
         {
-            object item = ((Microsoft.Office.Interop.Outlook.Inspector)(inspector as Microsoft.Office.Interop.Outlook.Inspector)).CurrentItem;
+            object item = (inspector as Microsoft.Office.Interop.Outlook.Inspector).CurrentItem;
             // && binds before ||, so this reads (item != null && MobileItem) || MailItem. A null
             // item goes to the else branch.
             if (item != null && item is Microsoft.Office.Interop.Outlook.MobileItem || item is Microsoft.Office.Interop.Outlook.MailItem)

@@ -16,7 +16,6 @@ using OutlookMM.Log;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using OutlookMM.Sending;
-using AddinExpress.MSO;
 
 namespace OutlookMM.Forms
 {
@@ -66,8 +65,8 @@ namespace OutlookMM.Forms
             type = notificationType;
 
             NameSpace ns = AddinModule.CurrentInstance.OutlookApp.GetNamespace("MAPI");
-            MAPIFolder temp = ns.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
-            fake = temp.Items.Add("IPM.Note") as MailItem;
+            MAPIFolder drafts = ns.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
+            fake = drafts.Items.Add("IPM.Note") as MailItem;
 
             // The address is preferred, and the name is used when the address is null.
             foreach (Recipient recipient in item.Recipients)
@@ -112,8 +111,8 @@ namespace OutlookMM.Forms
             tbTo.Text = OutlookMM.Helpers.Converter.FromRecipientsToStringWithPhoneNumber(fake.Recipients);
 
             // Single requires exactly one notification of this type and throws otherwise.
-            string item = NotificationManager.Notifications.Single(n => n.Type == type).Text;
-            tbMessage.Text = MacrosManager.ProcessItem(item, Item);
+            string text = NotificationManager.Notifications.Single(n => n.Type == type).Text;
+            tbMessage.Text = MacrosManager.ProcessItem(text, Item);
             RefreshDateControl();
 
         }
@@ -233,7 +232,7 @@ namespace OutlookMM.Forms
                         item.UserProperties["Deferred at"].Value = date;
                         // The item is flagged deferred only when the computed time is still in the
                         // future.
-                        item.UserProperties["Deferred"].Value = date > DateTime.Now ? true : false;
+                        item.UserProperties["Deferred"].Value = date > DateTime.Now;
                         item.UserProperties["is reminder"].Value = true;
 
 
@@ -245,7 +244,7 @@ namespace OutlookMM.Forms
                         var mapper = new Helpers.SMSMapper();
                         mapper.MapOutlookMobileItem(item, sendingItem);
                         sendingItem.Originator = AccountManager.Current.CurrentOriginator;
-                        (ADXAddinModule.CurrentInstance as AddinModule).SendingManager.SendMessage(sendingItem);
+                        AddinModule.CurrentInstance.SendingManager.SendMessage(sendingItem);
                         // Closes only after SendMessage returns. Any failure keeps the form open
                         // and shows the error.
                         Close();
@@ -380,9 +379,9 @@ namespace OutlookMM.Forms
         private void AddRecipient(string name)
         {
             // Angle brackets are stripped, so "<a>" becomes "a". An entry left empty is not added.
-            string temp = name.Replace("<", "").Replace(">", "");
-            if (temp != "")
-                fake.Recipients.Add(temp);
+            string address = name.Replace("<", "").Replace(">", "");
+            if (address != "")
+                fake.Recipients.Add(address);
         }
 
         private void RefreshToTextbox()
@@ -398,13 +397,13 @@ namespace OutlookMM.Forms
             RefreshToTextbox();
         }
 
+        private bool selectingEntry;
+
         /// <summary>
         /// Expands the caret to the whole ';'-separated entry, without its separators. For example,
         /// in "ab;cd" with the caret at 4, prev is 2 and next is 5, so the selection starts at 3
         /// with length 2, giving "cd"; with the caret at 0 or 2 it gives "ab".
         /// </summary>
-        private bool selectingEntry;
-
         private void tbTo_SelectionChanged(object sender, EventArgs e)
         {
             // Does nothing when the caret is at the end or the text is empty. Mono raises

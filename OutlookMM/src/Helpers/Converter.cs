@@ -314,7 +314,6 @@ namespace OutlookMM.Helpers
             StringBuilder sb = new StringBuilder();
             foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in recipients)
             {
-                var name = recipient.Name;
                 sb.AppendFormat("{0}; ", recipient.Name);
             }
 

@@ -38,8 +38,8 @@ namespace OutlookMM.Helpers
             UserProperty propertyTransactionId = item.UserProperties.Add(TRANSACTION_ID, OlUserPropertyType.olText, true, Type.Missing);
             propertyTransactionId.Value = String.Empty;
 
-            UserProperty propertyarIsReminder = item.UserProperties.Add(IS_REMINDER, OlUserPropertyType.olYesNo, true, Type.Missing);
-            propertyarIsReminder.Value = false;
+            UserProperty propertyIsReminder = item.UserProperties.Add(IS_REMINDER, OlUserPropertyType.olYesNo, true, Type.Missing);
+            propertyIsReminder.Value = false;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace OutlookMM.MMSComposer
             if (String.IsNullOrEmpty(id))
                 return null;
             string content = Path.Combine(Path.Combine(Path.Combine(Factory.GetDataManager().UserDataDirectory, MMSFolderName), id), SmilFolder);
-            return ZipFolder(content, out EncodedFiles);;
+            return ZipFolder(content, out EncodedFiles);
         }
 
         /// <summary>
@@ -109,17 +109,17 @@ namespace OutlookMM.MMSComposer
                 s.UseZip64 = UseZip64.Off;
                 foreach (string file in filenames)
                 {
-                    string t = file;
-                    string fileName = Path.GetFileName(t);
+                    string fileToZip = file;
+                    string fileName = Path.GetFileName(fileToZip);
                     // A non-ASCII .txt file is swapped for a base64 copy in the temp folder. The
                     // entry keeps the original name, and that name is reported in EncodedFiles so
                     // the receiver knows to decode it.
-                    if (ToBase64(ref t))
+                    if (ToBase64(ref fileToZip))
                         crFiles.Add(fileName);
                     var entry = new ZipEntry(fileName);
                     s.PutNextEntry(entry);
                     byte[] buffer = new byte[1024000];
-                    using (FileStream fs = new FileStream(t, FileMode.Open, FileAccess.Read))
+                    using (FileStream fs = new FileStream(fileToZip, FileMode.Open, FileAccess.Read))
                     {
                         int sourceBytes;
                         do
@@ -260,9 +260,9 @@ namespace OutlookMM.MMSComposer
 
             composer.PathToSaveContentAndSmil = _PathToSaveContentAndSmil;
 
-            var t = GetPathToTemplatesFromRegistry();
-            if (!String.IsNullOrEmpty(t))
-                composer.PathToMMSTemplates = t;
+            var templatesPath = GetPathToTemplatesFromRegistry();
+            if (!String.IsNullOrEmpty(templatesPath))
+                composer.PathToMMSTemplates = templatesPath;
 
             composer.PathToLastMmsFile = _PathToComposerSerializationFile;
 
