@@ -23,8 +23,7 @@ namespace OutlookMM
         public OutlookItemEventsClass(ADXAddinModule module)
           : base(module)
         {
-            AddinModule am = module as AddinModule;
-            _module = am;
+            _module = module as AddinModule;
             if (_module == null)
                 throw new Exception("AddinModule is null");
             _logger = _module.Logger;

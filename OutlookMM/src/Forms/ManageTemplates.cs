@@ -22,7 +22,6 @@ namespace OutlookMM.Forms
 			InitializeComponent();
 
             TemplateManager = AddinModule.CurrentInstance.TemplateManager;
-		    Localization = localization;
 			ApplyLocalization();
 
 			RefreshList();

@@ -17,48 +17,15 @@ namespace OutlookMM.Settings
 		#endregion
 
         #region PropertyChange support
-        private PropertyChangedEventHandler m_PropertyChanged;
-
-        /// <summary>
-        /// Lock-free subscription: each add or remove builds a new combined delegate and publishes
-        /// it only if m_PropertyChanged still holds the delegate it was built from; otherwise it
-        /// retries with the newer one, so concurrent subscribers are never lost.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler handler = m_PropertyChanged;
-                PropertyChangedEventHandler original;
-                do
-                {
-                    original = handler;
-                    PropertyChangedEventHandler newHandler = (PropertyChangedEventHandler)Delegate.Combine(original, value);
-                    handler = System.Threading
-                              .Interlocked.CompareExchange(ref m_PropertyChanged, newHandler, original);
-                } while ((object)handler != (object)original);
-            }
-            remove
-            {
-                PropertyChangedEventHandler handler = m_PropertyChanged;
-                PropertyChangedEventHandler original;
-                do
-                {
-                    original = handler;
-                    PropertyChangedEventHandler newHandler = (PropertyChangedEventHandler)Delegate.Remove(original, value);
-                    handler = System.Threading
-                              .Interlocked.CompareExchange(ref m_PropertyChanged, newHandler, original);
-                } while ((object)handler != (object)original);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         private void NotifyPropertyChanged(string propertyName)
         {
-            if (m_PropertyChanged != null)
+            if (PropertyChanged != null)
             {
                 // NotifyPropertyChanged is never called by the property setters shown, so
                 // subscribers get no event when a value here is set.
-                m_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
         #endregion
